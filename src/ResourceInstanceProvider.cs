@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+using strange.framework.api;
+
+/// <summary>
+/// Loads a Resources prefab once and clones it for a pool, naming each clone for its resource.
+/// </summary>
+public class ResourceInstanceProvider : IInstanceProvider
+{
+    private GameObject prototype;
+    private string resourceName;
+    private int layer;
+    private int id;
+
+    public ResourceInstanceProvider(string name, int layer) 
+    { 
+        this.resourceName = name;
+        this.layer = layer;
+    }
+
+    public T GetInstance<T>()
+    {
+        object instance = GetInstance(typeof(T));
+        T retv = (T)instance;
+        return retv;
+    }
+
+    public object GetInstance(Type key)
+    {
+        if (prototype == null)
+        {
+            prototype = Resources.Load<GameObject>(resourceName);
+            // Changes the loaded prefab asset itself, so every later clone starts at unit scale.
+            prototype.transform.localScale = Vector3.one;
+        }
+        
+        GameObject amazingThing = GameObject.Instantiate<GameObject>(prototype);
+        amazingThing.layer = layer;
+        // The suffix counts up per provider, e.g. "Car_Red_0", "Car_Red_1"; RepoolVehicleCommand
+        // reads the prefix back.
+        amazingThing.name = resourceName + "_" + id++;
+        return amazingThing;
+    }
+}
