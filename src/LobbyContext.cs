@@ -15,6 +15,8 @@ public class LobbyContext : MVCSContext
 	{
 		base.mapBindings ();
 
+		mediationBinder.Bind<LobbyView>().To<LobbyMediator>();
+
 		// True only for the first context created in the app.
 		if (Context.firstContext == this)
 		{

@@ -24,6 +24,7 @@ public class UIContext : MVCSContext
         mediationBinder.Bind<UIHelpView>().To<UIHelpMediator>();
         mediationBinder.Bind<UIWorldView>().To<UIWorldMediator>();
         mediationBinder.Bind<UIInfoView>().To<UIInfoMediator>();
+        mediationBinder.Bind<TapWorldView>().To<TapWorldMediator>();
 
 
         // Only the first context created binds the shared services and signals, so later contexts
