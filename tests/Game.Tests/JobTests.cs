@@ -140,3 +140,156 @@ public class JobTests : GameTest
         Assert.Single(Engine.FindAll<CameraView>());
     }
 }
+
+public class MoreJobTests : GameTest
+{
+    [Fact]
+    public void HelpWindow_ShowsThePageOfTheMode_AndCloses()
+    {
+        EnterWorld();
+        var help = Find<UIHelpView>();
+        Tap(help._closeButton);
+        Assert.False(help._windowCanvas.enabled || help._worldCanvas.enabled);
+        Tap(MarkerButton(Pathway(PATHWAYS.Environmental)._pathway));
+        Tap(Find<UIWorldView>()._helpButton);
+        Assert.True(help._windowCanvas.enabled && help._pathwayCanvas.enabled);
+        Assert.False(help._worldCanvas.enabled || help._panoramaCanvas.enabled);
+    }
+
+    [Fact]
+    public void InfoPanel_ShowsProjectDataFromItsSignal_AndCloses()
+    {
+        Start();
+        Run(5);
+        Signal<UpdateUIInfoProjectSignal>().Dispatch(new ProjectData(3, "Harbour crane", "It lifts the containers.", null));
+        Signal<OpenUIInfoSignal>().Dispatch();
+        var info = Find<UIInfoView>();
+        Assert.Equal("Harbour crane", info._tmpTitle.text);
+        Assert.Equal("It lifts the containers.", info._tmpDescription.text);
+        Tap(info._buttonClose);
+        Assert.False(info.GetComponent<Canvas>().enabled);
+    }
+
+    [Fact]
+    public void TouchCamera_PansZoomsLooksAround_AndAutoRotatesWhenIdle()
+    {
+        EnterWorld();
+        Transform holder = Find<CameraView>()._cameraHolder.transform, camera = Find<CameraView>()._camera.transform;
+        Vector3 start = holder.position;
+        HedgehogTeam.EasyTouch.EasyTouch.RaiseSwipe(new Vector2(50, 0), 2);
+        Assert.Equal(start + new Vector3(10, 0, 0), holder.position);
+        HedgehogTeam.EasyTouch.EasyTouch.RaisePinch(false, 10);
+        Assert.Equal(start + new Vector3(10, -4, 0), holder.position);
+        HedgehogTeam.EasyTouch.EasyTouch.RaiseSwipe(new Vector2(0, 100), 1);
+        Assert.Equal(10f, camera.eulerAngles.x, 2);
+        Quaternion looked = camera.rotation;
+        Run(1);
+        Assert.Equal(0f, Quaternion.Angle(looked, camera.rotation), 2);
+        Run(2);
+        Assert.Equal(0f, camera.eulerAngles.x, 2);
+        Assert.True(Quaternion.Angle(looked, camera.rotation) > 10);
+    }
+
+    [Fact]
+    public void Traffic_VehiclesDriveEachRoadOfTheWorld()
+    {
+        EnterWorld();
+        var driving = Engine.FindAll<mySplineMover>().Where(m => m.IsMoving).ToList();
+        Assert.Equal(2, driving.Count);
+        Assert.All(driving, m => Assert.Equal("Roads", m.transform.parent.name));
+        Assert.Equal(2, driving.Select(m => m.pathContainer).Distinct().Count());
+    }
+
+    [Fact]
+    public void Traffic_VehicleSpawnerScene_VehiclesReturnToTheirPoolAndAreReused()
+    {
+        Start("VehicleSpawner");
+        var repooled = new System.Collections.Generic.HashSet<GameObject>();
+        bool reused = false;
+        for (int frame = 0; frame < 4000 && !reused; frame++)
+        {
+            Engine.RunFrames(1);
+            foreach (var mover in Engine.FindAll<mySplineMover>())
+            {
+                if (!mover.gameObject.activeSelf)
+                {
+                    Assert.Null(mover.pathContainer);
+                    repooled.Add(mover.gameObject);
+                }
+                else if (repooled.Contains(mover.gameObject)) reused = mover.IsMoving;
+            }
+        }
+        Assert.True(reused, "no repooled vehicle drove again");
+    }
+
+    [Fact]
+    public void RoadCarSpawner_SpawnsPrefabsAtTheFirstWaypointAgainAndAgain()
+    {
+        EnterWorld();
+        Run(20);
+        var spawned = Engine.FindAll<splineMove>().Where(m => m.name.EndsWith("(Clone)")).ToList();
+        Assert.True(spawned.Count >= 3);
+        Vector3 first = spawned[0].pathContainer.GetWaypoint(0).position;
+        Assert.All(spawned, m => Assert.Equal(first, m.transform.position));
+        Assert.All(spawned, m => Assert.Equal("Parking Road", m.pathContainer.name));
+    }
+
+    [Fact]
+    public void TrainFollowPath_RunsTheLoop_BodyBetweenWheelsFacingTheFront()
+    {
+        EnterWorld();
+        var train = Find<TrainFollowPath>();
+        Vector3 front = train._frontWheel.position;
+        Run(3);
+        Assert.NotEqual(front, train._frontWheel.position);
+        Vector3 middle = (train._frontWheel.position + train._backWheel.position) * 0.5f + Vector3.up;
+        Assert.True(Vector3.Distance(middle, train._body.position) < 1e-3f);
+        Vector3 toFront = (train._frontWheel.position + Vector3.up - train._body.position).normalized;
+        Assert.True(Vector3.Distance(toFront, train._body.forward) < 1e-3f);
+        Run(train.Duration);
+        Assert.True(train.CurrentTime < train.Duration);
+    }
+
+    [Fact]
+    public void RootPrefabLogic_LaysOutTheGrid()
+    {
+        EnterWorld();
+        var grid = Find<RootPrefabLogic>();
+        Assert.Equal(6, grid.Parent.childCount);
+        Assert.Equal(new Vector3(2, 0, 4), grid.Parent.GetChild(5).position);
+    }
+
+    [Fact]
+    public void UIWindowCentered_ZeroesItsOffsets()
+    {
+        Start();
+        Run(0.1f);
+        var window = (RectTransform)Find<UIWindowCentered>().transform;
+        Assert.Equal(0f, window.offsetMin.x + window.offsetMin.y + window.offsetMax.x + window.offsetMax.y);
+    }
+
+    [Fact]
+    public void LoadingOverlay_AddsDebugLines_AndTimesFromItsSignals()
+    {
+        Start();
+        Run(0.1f);
+        var loading = Find<UILoadingView>();
+        Signal<AddDebugLineSignal>().Dispatch("Loading City");
+        Assert.EndsWith("\nLoading City", loading._debugTMP.text);
+        Signal<StartTimerSignal>().Dispatch();
+        Run(1);
+        Assert.Equal("1.00", loading._timerTMP.text);
+        Signal<StopTimerSignal>().Dispatch();
+        Run(1);
+        Assert.Equal("1.00", loading._timerTMP.text);
+        Assert.Equal(0f, loading.timeCounter);
+    }
+
+    [Fact]
+    public void LobbyScene_MediatesItsView()
+    {
+        Start("Lobby");
+        Run(0.1f);
+        Assert.NotNull(Find<LobbyView>().GetComponent<LobbyMediator>());
+    }
+}
