@@ -170,15 +170,15 @@ namespace strange.extensions.pool.impl
 
         public IInstanceProvider instanceProvider { get; set; }
         public PoolInflationType inflationType { get; set; } = PoolInflationType.DOUBLE;
-        public int size { get; private set; }
+        private int _size;
 
         public T GetInstance()
         {
             if (_available.Count == 0)
             {
-                int grow = inflationType == PoolInflationType.INCREMENT || size == 0 ? 1 : size;
+                int grow = inflationType == PoolInflationType.INCREMENT || _size == 0 ? 1 : _size;
                 for (int i = 0; i < grow; i++) _available.Push(instanceProvider.GetInstance<T>());
-                size += grow;
+                _size += grow;
             }
             T instance = _available.Pop();
             _inUse.Add(instance);

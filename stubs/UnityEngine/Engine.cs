@@ -54,7 +54,6 @@ namespace UnityEngine
         private static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         private static string buildingScene;
 
-        public static int FrameCount { get; private set; }
         public static string ActiveScene { get { return loadedScenes.FirstOrDefault(); } }
         public static IReadOnlyList<string> LoadedScenes { get { return loadedScenes; } }
 
@@ -74,7 +73,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); pending.Clear(); routines.Clear(); loadedScenes.Clear(); nextFrame.Clear();
-            suspended = 0; assetMode = false; Time.now = 0; FrameCount = 0;
+            suspended = 0; assetMode = false; Time.now = 0;
             Resources.cache.Clear();
             RenderSettings.skybox = null;
             strange.extensions.context.impl.Context.ResetAll();
@@ -84,7 +83,6 @@ namespace UnityEngine
 
         private static void Frame()
         {
-            FrameCount++;
             Time.now += FrameTime;
             var actions = nextFrame.ToList();
             nextFrame.Clear();
@@ -205,7 +203,8 @@ namespace UnityEngine
             var affected = ActiveSubtree(go).ToList();
             foreach (var c in affected.SelectMany(g => g.components).ToList())
             {
-                if (nowActive) Wake(c);
+                if (nowActive && !c.awoken) Wake(c);
+                else if (nowActive) { if (c is Behaviour b && b.enabled && !c.destroyed) Send(c, "OnEnable"); }
                 else if (c.awoken)
                 {
                     if (c is Behaviour b && b.enabled) Send(c, "OnDisable");

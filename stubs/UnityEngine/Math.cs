@@ -9,7 +9,6 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public override string ToString() { return string.Format("({0:F2}, {1:F2})", x, y); }
     }
 
     public struct Vector3
@@ -154,8 +153,6 @@ namespace UnityEngine
             s = (float)Math.Sqrt(1 + m22 - m00 - m11) * 2;
             return new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
         }
-
-        public override string ToString() { return string.Format("({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w); }
     }
 
     public struct Color
@@ -163,7 +160,6 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public static Color white { get { return new Color(1, 1, 1); } }
-        public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
     }
 
     public struct Bounds

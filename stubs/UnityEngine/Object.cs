@@ -26,7 +26,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return o != null; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && destroyed; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
 
@@ -156,8 +155,6 @@ namespace UnityEngine
                     Engine.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour

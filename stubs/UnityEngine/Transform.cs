@@ -33,7 +33,6 @@ namespace UnityEngine
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Transform parent { get { return _parent; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }

@@ -126,6 +126,10 @@ public class RuleTests : GameTest
         Assert.True(Find<CameraView>()._cameraHolder.activeSelf);
         Assert.False(Find<DroneView>()._cameraHolder.activeSelf);
         Assert.Equal(PATHWAYS.NumberOfItems, Model.SelectedPathway);
+        Transform holder = Find<CameraView>()._cameraHolder.transform;
+        Vector3 before = holder.position;
+        HedgehogTeam.EasyTouch.EasyTouch.RaiseSwipe(new Vector2(50, 0), 2);
+        Assert.NotEqual(before, holder.position);
     }
 
     [Fact]
