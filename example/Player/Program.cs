@@ -17,7 +17,6 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         screen = Console.Out;
         Console.SetOut(Console.Error);

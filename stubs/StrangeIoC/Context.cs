@@ -28,7 +28,7 @@ namespace strange.extensions.context.impl
         {
             contextView = view.gameObject;
             if (firstContext == null) firstContext = this;
-            injectionBinder = new InjectionBinder(this);
+            injectionBinder = new InjectionBinder();
             commandBinder = new CommandBinder(this);
             mediationBinder = new MediationBinder();
             injectionBinder.Bind<GameObject>().ToValue(contextView).ToName(ContextKeys.CONTEXT_VIEW);

@@ -43,9 +43,8 @@ namespace strange.extensions.injector.impl
         internal Type key, concrete;
         internal object name, value;
         internal bool singleton;
-        private readonly Context _context;
 
-        internal Binding(Context context, Type key) { _context = context; this.key = key; }
+        internal Binding(Type key) { this.key = key; }
 
         public Binding To<T>() { concrete = typeof(T); return this; }
         public Binding ToSingleton() { singleton = true; return this; }
@@ -70,13 +69,10 @@ namespace strange.extensions.injector.impl
     public class InjectionBinder
     {
         private readonly List<Binding> _bindings = new List<Binding>();
-        private readonly Context _context;
-
-        internal InjectionBinder(Context context) { _context = context; }
 
         public Binding Bind<T>()
         {
-            var b = new Binding(_context, typeof(T));
+            var b = new Binding(typeof(T));
             _bindings.Add(b);
             return b;
         }

@@ -112,7 +112,7 @@ namespace strange.extensions.command.impl
         private readonly Context _context;
         private readonly BaseSignal _signal;
         private readonly List<Type> _commands = new List<Type>();
-        private readonly Stack<Command> _pool = new Stack<Command>();
+        private readonly List<Command> _pool = new List<Command>();
         private bool _once, _pooled;
 
         internal CommandBinding(Context context, BaseSignal signal) { _context = context; _signal = signal; }
@@ -129,7 +129,7 @@ namespace strange.extensions.command.impl
                 Command command = _pooled ? _pool.FirstOrDefault(c => c.GetType() == type) : null;
                 if (command != null)
                 {
-                    _pool.Pop();
+                    _pool.Remove(command);
                     _context.injectionBinder.Inject(command, values);
                 }
                 else command = (Command)_context.injectionBinder.Build(type, values, null);
@@ -141,7 +141,7 @@ namespace strange.extensions.command.impl
 
         internal void Released(Command command)
         {
-            if (_pooled && !_pool.Contains(command)) _pool.Push(command);
+            if (_pooled && !_pool.Contains(command)) _pool.Add(command);
         }
     }
 }

@@ -87,13 +87,13 @@ namespace UnityEngine
             var actions = nextFrame.ToList();
             nextFrame.Clear();
             foreach (var a in actions) a();
-            foreach (var b in Live<MonoBehaviour>().Where(b => !b.started))
+            foreach (var b in FindAll<MonoBehaviour>())
             {
-                if (!Runs(b) || b.started) continue;
+                if (b.started || !Runs(b)) continue;
                 b.started = true;
                 Send(b, "Start");
             }
-            foreach (var b in Live<MonoBehaviour>().Where(b => b.started))
+            foreach (var b in FindAll<MonoBehaviour>().Where(b => b.started))
                 if (Runs(b)) Send(b, "Update");
             foreach (var r in routines.ToList())
             {
@@ -103,8 +103,6 @@ namespace UnityEngine
             }
             routines.RemoveAll(r => r.done);
         }
-
-        private static List<T> Live<T>() { return objects.ToList().SelectMany(g => g.components.OfType<T>()).ToList(); }
 
         private static bool Runs(MonoBehaviour b) { return !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy; }
 
@@ -123,7 +121,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             var r = new Coroutine { owner = owner, methodName = methodName };
@@ -203,13 +201,13 @@ namespace UnityEngine
             var affected = ActiveSubtree(go).ToList();
             foreach (var c in affected.SelectMany(g => g.components).ToList())
             {
-                if (nowActive && !c.awoken) Wake(c);
-                else if (nowActive) { if (c is Behaviour b && b.enabled && !c.destroyed) Send(c, "OnEnable"); }
-                else if (c.awoken)
+                if (!c.awoken)
                 {
-                    if (c is Behaviour b && b.enabled) Send(c, "OnDisable");
-                    if (c is MonoBehaviour m) StopCoroutines(m, null);
+                    if (nowActive) Wake(c);
+                    continue;
                 }
+                if (c is Behaviour b && b.enabled && !c.destroyed) Send(c, nowActive ? "OnEnable" : "OnDisable");
+                if (!nowActive && c is MonoBehaviour m) StopCoroutines(m, null);
             }
         }
 
