@@ -47,6 +47,9 @@ public class UIHelpView : View
     public void Open()
     {
         _windowCanvas.enabled = true;
+        _worldCanvas.enabled = false;
+        _pathwayCanvas.enabled = false;
+        _panoramaCanvas.enabled = false;
         switch (_currentHelp)
         {
             case HELP_MENU.World:
@@ -66,8 +69,7 @@ public class UIHelpView : View
 
 
     /// <summary>
-    /// Close hides only the page for the current mode. If the mode changes while the window is
-    /// open, the previous page stays enabled.
+    /// Close hides the window and the page for the current mode; Open hides every other page.
     /// </summary>
     public void Close()
     {

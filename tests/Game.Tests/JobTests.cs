@@ -157,6 +157,17 @@ public class MoreJobTests : GameTest
     }
 
     [Fact]
+    public void HelpWindow_OpenedAgainAfterTheModeChangedWhileOpen_ShowsOnlyTheNewPage()
+    {
+        EnterWorld();
+        var help = Find<UIHelpView>();
+        Tap(MarkerButton(Pathway(PATHWAYS.Environmental)._pathway));
+        Tap(Find<UIWorldView>()._helpButton);
+        Assert.True(help._windowCanvas.enabled && help._pathwayCanvas.enabled);
+        Assert.False(help._worldCanvas.enabled);
+    }
+
+    [Fact]
     public void InfoPanel_ShowsProjectDataFromItsSignal_AndCloses()
     {
         Start();
