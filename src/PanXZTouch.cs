@@ -139,7 +139,7 @@ public class PanXZTouch : MonoBehaviour
 
     void On_PinchEnd(Gesture gesture)
     {
-        if (gesture.touchCount == 2 && CanZoom)
+        if (gesture.touchCount == 2 && IsZooming)
         {
             IsZooming = false;
         }
@@ -147,9 +147,9 @@ public class PanXZTouch : MonoBehaviour
 
     void Pan(Gesture gesture)
     {
-        // The first Translate uses the target's local space and the second world space, so the two
-        // axes are handled differently if the target is rotated.
-        _cameraTarget.Translate(transform.right * gesture.deltaPosition.x * Time.deltaTime * _panSpeed);
+        // Both Translates take the camera's world-space axes in world space, whatever the target's
+        // rotation.
+        _cameraTarget.Translate(transform.right * gesture.deltaPosition.x * Time.deltaTime * _panSpeed, Space.World);
         _cameraTarget.Translate(transform.forward * gesture.deltaPosition.y * Time.deltaTime * _panSpeed, Space.World);
 
         Debug.LogFormat("Transform Forward: {0}", transform.forward);

@@ -14,7 +14,7 @@ public class RoadCarSpawner : MonoBehaviour
     [SerializeField] private List<GameObject> _spawnObjects;
     [SerializeField] private Vector2 spawnTimeRange;
 
-    private float numberOfPrefabs;
+    private int numberOfPrefabs;
 
     private void Start()
     {
@@ -38,8 +38,8 @@ public class RoadCarSpawner : MonoBehaviour
 
     private void InstantiatePrefab()
     {
-      // Float Range with a cast to int keeps the index below the count; for example, 3 prefabs
-      // give 0, 1 or 2.
+      // Int Range excludes its upper bound, so the index stays below the count; for example, 3
+      // prefabs give 0, 1 or 2.
       int rng = (int)UnityEngine.Random.Range(0, this.numberOfPrefabs);
       GameObject newObj = this._spawnObjects[rng].gameObject;
       GameObject tempHolder = (GameObject)Instantiate(newObj, this._thisPath.GetWaypoint(0).position, this._thisPath.GetWaypoint(0).rotation);

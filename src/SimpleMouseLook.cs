@@ -47,8 +47,9 @@ public class SimpleMouseLook : MonoBehaviour
         Unsubscribe();
 
         // Stopping here keeps the auto-rotate coroutine from resuming when the object is enabled
-        // again.
+        // again; the reset timer lets the idle wait start it anew.
         StopAutoRotate();
+        ResetTimer();
     }
 
     void OnDestoy()

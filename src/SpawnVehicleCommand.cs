@@ -12,7 +12,7 @@ using strange.extensions.pool.api;
 public class SpawnVehicleCommand : Command
 {
     private PathManager _path;
-    private float _typesOfVehicle;
+    private int _typesOfVehicle;
 
     private GameObject _roadView;
     private RoadVehicleData _data;
@@ -32,7 +32,7 @@ public class SpawnVehicleCommand : Command
                 _vehiclePoolList.Add(_data.vehicles[i]);
             }
         }
-        // Stored as float so Random.Range picks the float overload, whose result truncates to
+        // Stored as int so Random.Range picks the int overload, whose upper bound is excluded:
         // 0..Count-1.
         _typesOfVehicle = _vehiclePoolList.Count;
     }

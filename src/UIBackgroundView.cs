@@ -24,12 +24,14 @@ public class UIBackgroundView : View
 
     public void FadeIn()
     {
+        StopAllCoroutines();
         StartCoroutine(Fade(1f));
     }
 
 
     public void FadeOut()
     {
+        StopAllCoroutines();
         StartCoroutine(Fade(0f));
     }
 
@@ -65,8 +67,7 @@ public class UIBackgroundView : View
         // or NaN.
         _fadeSpeed = Mathf.Abs(_canvasGroup.alpha - finalAlpha) / _fadeDuration;
 
-        // Overlapping FadeIn and FadeOut coroutines are not stopped, so both write alpha in the
-        // same frames.
+        // FadeIn and FadeOut stop a fade still running, so only one writes alpha.
         while (!Mathf.Approximately(_canvasGroup.alpha, finalAlpha))
         {
             _canvasGroup.alpha = Mathf.MoveTowards(_canvasGroup.alpha, finalAlpha, _fadeSpeed * Time.deltaTime);

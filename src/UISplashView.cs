@@ -25,6 +25,7 @@ public class UISplashView : View
 
     public void Open()
     {
+        StopAllCoroutines();
         Show();
     }
 

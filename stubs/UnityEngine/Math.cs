@@ -197,5 +197,6 @@ namespace UnityEngine
         public static void InitState(int seed) { _random = new System.Random(seed); }
         public static float value { get { return (float)_random.NextDouble(); } }
         public static float Range(float minInclusive, float maxInclusive) { return minInclusive + (maxInclusive - minInclusive) * value; }
+        public static int Range(int minInclusive, int maxExclusive) { return _random.Next(minInclusive, maxExclusive); }
     }
 }

@@ -171,6 +171,7 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
+        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }

@@ -94,6 +94,12 @@ public class RuleTests : GameTest
         Run(1.1f);
         Assert.Equal(0f, group.alpha, 4);
         Assert.False(group.interactable || group.blocksRaycasts);
+        fade.FadeIn();
+        Run(0.5f);
+        fade.FadeOut();
+        Run(1.1f);
+        Assert.Equal(0f, group.alpha, 4);
+        Assert.False(group.interactable || group.blocksRaycasts);
     }
 
     [Fact]
