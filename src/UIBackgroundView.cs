@@ -39,12 +39,14 @@ public class UIBackgroundView : View
     //debug
     private void TestFadeIn()
     {
+        StopAllCoroutines();
         _canvasGroup.alpha = 0f;
         StartCoroutine(Fade(1f));
     }
 
     private void TestFadeOut()
     {
+        StopAllCoroutines();
         _canvasGroup.alpha = 1f;
         StartCoroutine(Fade(0f));
     }
