@@ -15,7 +15,7 @@ public class BackToInteractionModeCommand : Command
     public IModel model { get; set; }
 
     [Inject]
-    public FadeInBlackSignal faceInBlack { get; set; }
+    public FadeInBlackSignal fadeInBlack { get; set; }
 
     [Inject]
     public FadeOutBlackSignal fadeOutBlack { get; set; }
@@ -33,7 +33,7 @@ public class BackToInteractionModeCommand : Command
 
     private IEnumerator BackToInteractionModeRoutine()
     {
-        faceInBlack.Dispatch();
+        fadeInBlack.Dispatch();
 
         // The wait gives the fade-in time to cover the screen before it is reversed.
         yield return new WaitForSeconds(1.5f);

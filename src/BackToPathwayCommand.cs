@@ -17,7 +17,7 @@ public class BackToPathwayCommand : Command
     public IModel model { get; set; }
 
     [Inject]
-    public FadeInBlackSignal faceInBlack { get; set; }
+    public FadeInBlackSignal fadeInBlack { get; set; }
 
     [Inject]
     public FadeOutBlackSignal fadeOutBlack { get; set; }
@@ -34,7 +34,7 @@ public class BackToPathwayCommand : Command
 
     private IEnumerator BackToPathwayRoutine()
     {
-        faceInBlack.Dispatch();
+        fadeInBlack.Dispatch();
 
         // The panorama is exited only after the screen has had a second to go black.
         yield return new WaitForSeconds(1.0f);

@@ -17,7 +17,7 @@ public class BackToWorldCommand : Command
     public IModel model { get; set; }
 
     [Inject]
-    public FadeInBlackSignal faceInBlack { get; set; }
+    public FadeInBlackSignal fadeInBlack { get; set; }
 
     [Inject]
     public FadeOutBlackSignal fadeOutBlack { get; set; }
@@ -50,7 +50,7 @@ public class BackToWorldCommand : Command
 
     private IEnumerator BackToProjectsRoutine()
     {
-        faceInBlack.Dispatch();
+        fadeInBlack.Dispatch();
 
         yield return new WaitForSeconds(1.0f);
 		

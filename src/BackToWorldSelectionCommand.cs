@@ -15,7 +15,7 @@ public class BackToWorldSelectionCommand : Command
     public IModel model { get; set; }
 
     [Inject]
-    public FadeInBlackSignal faceInBlack { get; set; }
+    public FadeInBlackSignal fadeInBlack { get; set; }
 
     [Inject]
     public FadeOutBlackSignal fadeOutBlack { get; set; }
@@ -42,7 +42,7 @@ public class BackToWorldSelectionCommand : Command
 
     private IEnumerator BackToWorldSelectionRoutine()
     {
-        faceInBlack.Dispatch();
+        fadeInBlack.Dispatch();
 
         yield return new WaitForSeconds(1.0f);
 

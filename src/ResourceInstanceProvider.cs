@@ -34,11 +34,11 @@ public class ResourceInstanceProvider : IInstanceProvider
             prototype.transform.localScale = Vector3.one;
         }
         
-        GameObject amazingThing = GameObject.Instantiate<GameObject>(prototype);
-        amazingThing.layer = layer;
+        GameObject clone = GameObject.Instantiate<GameObject>(prototype);
+        clone.layer = layer;
         // The suffix counts up per provider, e.g. "Car_Red_0", "Car_Red_1"; RepoolVehicleCommand
         // reads the prefix back.
-        amazingThing.name = resourceName + "_" + id++;
-        return amazingThing;
+        clone.name = resourceName + "_" + id++;
+        return clone;
     }
 }

@@ -40,20 +40,20 @@ public class RoadCarSpawner : MonoBehaviour
     {
       // Int Range excludes its upper bound, so the index stays below the count; for example, 3
       // prefabs give 0, 1 or 2.
-      int rng = (int)UnityEngine.Random.Range(0, this.numberOfPrefabs);
-      GameObject newObj = this._spawnObjects[rng].gameObject;
-      GameObject tempHolder = (GameObject)Instantiate(newObj, this._thisPath.GetWaypoint(0).position, this._thisPath.GetWaypoint(0).rotation);
+      int prefabIndex = (int)UnityEngine.Random.Range(0, this.numberOfPrefabs);
+      GameObject prefab = this._spawnObjects[prefabIndex].gameObject;
+      GameObject car = (GameObject)Instantiate(prefab, this._thisPath.GetWaypoint(0).position, this._thisPath.GetWaypoint(0).rotation);
 
       // The object is turned off while its splineMove is set up and turned back on afterwards.
-      tempHolder.SetActive(false);
-      splineMove tempMove = tempHolder.GetComponent<splineMove>();
-      tempMove.pathContainer = this._thisPath;
+      car.SetActive(false);
+      splineMove carMove = car.GetComponent<splineMove>();
+      carMove.pathContainer = this._thisPath;
     
-      tempMove.sizeToAdd = 0.65f;
+      carMove.sizeToAdd = 0.65f;
       // Each car drives the path backwards about half the time.
       bool tempBool = UnityEngine.Random.value < 0.5 ? true : false;
-			tempMove.reverse = tempBool;
-      tempHolder.SetActive(true);
+			carMove.reverse = tempBool;
+      car.SetActive(true);
 		}
 
     private void FadeInObject(GameObject obj)

@@ -15,7 +15,7 @@ public class RoadMediator : Mediator
     public PopulateModelSignal populateSignal { get; set; }
 
     [Inject]
-    public SpawnVehicleSignal spawnSignaL { get; set; }
+    public SpawnVehicleSignal spawnSignal { get; set; }
 
     [Inject]
     public RepoolVehicleSignal repoolSignal { get; set; }
@@ -45,7 +45,7 @@ public class RoadMediator : Mediator
 
     private void SpawnSignalHandler(PathManager road, RoadVehicleData data)
     {
-        spawnSignaL.Dispatch(road, data);
+        spawnSignal.Dispatch(road, data);
     }
 
     private void RepoolSignalHandler(GameObject obj)
