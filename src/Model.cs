@@ -83,24 +83,21 @@ public class Model : IModel
       // The enum value is used directly as a list index, so the JSON entries must follow the
       // WORLDS order.
       int index = (int) _selectedWorld;
-      string desc = Worlds.GetWorldDescriptionByIndex(index);
-        return desc;
+        return Worlds.GetWorldDescriptionByIndex(index);
     }
 
     public PathwayData GetSelectedPathwayData()
     {
       // Same rule: the Pathways JSON list must follow the PATHWAYS order.
       int index = (int) _selectedPathway;
-      PathwayData pathwayData = Pathways.GetPathwayByIndex(index);
-        return pathwayData;
+        return Pathways.GetPathwayByIndex(index);
     }
 
     public string GetSelectedPathwayPanoramaName()
     {
       int index = (int)_selectedPathway;
   
-      PathwayData pathwayData = Pathways.GetPathwayByIndex(index);
-        return pathwayData.PanoramaName;
+        return Pathways.GetPathwayByIndex(index).PanoramaName;
     }
 
     public List<FunFactData> GetSelectedPathwayFunFacts()
@@ -113,19 +110,15 @@ public class Model : IModel
 
     private WorldCollection LoadWorldCollection(string fileName)
     {
-        TextAsset worldsFile = new TextAsset();
-        worldsFile = Resources.Load<TextAsset>(fileName);
+        TextAsset worldsFile = Resources.Load<TextAsset>(fileName);
         // Resources.Load gives null for a missing file, and then reading its text throws.
-        WorldCollection rawData = JsonUtility.FromJson<WorldCollection>(worldsFile.text);
-        return rawData;
+        return JsonUtility.FromJson<WorldCollection>(worldsFile.text);
     }
 
     private PathwayCollection LoadPathwayCollection(string fileName)
     {
-        TextAsset pathwaysFile = new TextAsset();
-        pathwaysFile = Resources.Load<TextAsset>(fileName);
-        PathwayCollection rawData = JsonUtility.FromJson<PathwayCollection>(pathwaysFile.text);
-        return rawData;
+        TextAsset pathwaysFile = Resources.Load<TextAsset>(fileName);
+        return JsonUtility.FromJson<PathwayCollection>(pathwaysFile.text);
     }
     #endregion
 

@@ -20,9 +20,7 @@ public class ResourceInstanceProvider : IInstanceProvider
 
     public T GetInstance<T>()
     {
-        object instance = GetInstance(typeof(T));
-        T retv = (T)instance;
-        return retv;
+        return (T)GetInstance(typeof(T));
     }
 
     public object GetInstance(Type key)

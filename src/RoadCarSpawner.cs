@@ -40,9 +40,9 @@ public class RoadCarSpawner : MonoBehaviour
     {
       // Int Range excludes its upper bound, so the index stays below the count; for example, 3
       // prefabs give 0, 1 or 2.
-      int prefabIndex = (int)UnityEngine.Random.Range(0, this.numberOfPrefabs);
+      int prefabIndex = UnityEngine.Random.Range(0, this.numberOfPrefabs);
       GameObject prefab = this._spawnObjects[prefabIndex].gameObject;
-      GameObject car = (GameObject)Instantiate(prefab, this._thisPath.GetWaypoint(0).position, this._thisPath.GetWaypoint(0).rotation);
+      GameObject car = Instantiate(prefab, this._thisPath.GetWaypoint(0).position, this._thisPath.GetWaypoint(0).rotation);
 
       // The object is turned off while its splineMove is set up and turned back on afterwards.
       car.SetActive(false);
@@ -51,8 +51,7 @@ public class RoadCarSpawner : MonoBehaviour
     
       carMove.sizeToAdd = 0.65f;
       // Each car drives the path backwards about half the time.
-      bool tempBool = UnityEngine.Random.value < 0.5 ? true : false;
-			carMove.reverse = tempBool;
+			carMove.reverse = UnityEngine.Random.value < 0.5;
       car.SetActive(true);
 		}
 

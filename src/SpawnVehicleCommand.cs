@@ -80,7 +80,7 @@ public class SpawnVehicleCommand : Command
         Vehicles instanceType;
         GameObject vehicle;
         // With an empty vehicle list Count is 0 and the index lookup throws.
-        random = (int)UnityEngine.Random.Range(0, _typesOfVehicle);
+        random = UnityEngine.Random.Range(0, _typesOfVehicle);
         instanceType = _vehiclePoolList[random];
         vehicle = null;
         
