@@ -6,7 +6,7 @@ using strange.extensions.pool.impl;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules, branches and error paths that the jobs rest on.</summary>
+/// <summary>The rules, branches and error paths that the tour rests on.</summary>
 public class RuleTests : GameTest
 {
     [Fact]

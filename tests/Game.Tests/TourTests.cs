@@ -6,8 +6,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job, each played from the scene the program starts with.</summary>
-public class JobTests : GameTest
+/// <summary>The tour, played from the scene the program starts with: start, worlds, pathways, fun
+/// facts, panoramas and the ways back.</summary>
+public class TourTests : GameTest
 {
     [Fact]
     public void Start_LoadsDataAndManifest_ShowsSplashOverWorldSelection_ThenHidesSplash()
@@ -141,7 +142,8 @@ public class JobTests : GameTest
     }
 }
 
-public class MoreJobTests : GameTest
+/// <summary>Help and info panels, touch camera, traffic, the train and the layout helpers.</summary>
+public class PanelCameraAndTrafficTests : GameTest
 {
     [Fact]
     public void HelpWindow_ShowsThePageOfTheMode_AndCloses()
