@@ -72,7 +72,7 @@ public class UILoadingMediator : Mediator
     /// </summary>
     private void AddDebugLineHandler(string newLine)
     {
-        Debug.LogFormat("UIHelpMediator.AddDebugLineHandler: {0}", newLine);
+        Debug.LogFormat("UILoadingMediator.AddDebugLineHandler: {0}", newLine);
         view.AddDebugLine(newLine);
     }
 

@@ -60,7 +60,7 @@ public class UILoadingView : View
 
     public void AddDebugLine(string newLine)
     {
-        Debug.LogFormat("UIHelpView.AddDebugLine: {0}", newLine);
+        Debug.LogFormat("UILoadingView.AddDebugLine: {0}", newLine);
         // Text is appended and never cleared, so the debug text grows with every line added.
         _debugTMP.text += "\n" + newLine;
     }
@@ -68,7 +68,7 @@ public class UILoadingView : View
 
     public void StartTimer()
     {
-        Debug.LogFormat("UILoadingView.StartTime");
+        Debug.LogFormat("UILoadingView.StartTimer");
         IsTiming = true;
     }
 
